@@ -173,12 +173,18 @@ namespace GeneralTool
                             }
                             break;
                         case 2:
-                            s_jo.CallStatic("Insert", which);
+                            if (State == TestState.Formal)
+                            {
+                                s_jo.CallStatic("Insert", which);
+                            }
                             Debug.Log("======== 展示广告 ：" + which);
                             break;
                         case 3:
                             Debug.Log("======== 播放视频 ：showVideoAd");
-                            s_jo.CallStatic("showVideoAd", PlayerPrefs.GetString("sIn_Target").ToString());
+                            if (State == TestState.Formal)
+                            {
+                                s_jo.CallStatic("showVideoAd", PlayerPrefs.GetString("sIn_Target").ToString());
+                            }
                             break;
                         case 4:
 
