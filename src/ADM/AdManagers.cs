@@ -63,7 +63,7 @@ namespace ADM
         public void adSwitch(string adswitch)
         {
             AdSwitch = int.Parse(adswitch);
-            PlayerPrefs.SetInt("DkSwitch", AdSwitch);
+            PlayerPrefs.SetInt("AdSwitch", AdSwitch);
             isGet = true;
             Debug.Log("向安卓获取已获得的黑包开关：AdSwitch = " + AdSwitch + "   isGet : " + isGet);
         }
