@@ -135,7 +135,7 @@ public class ScenceScript : MonoBehaviour
         yield return new WaitForSeconds(3);
         if (Start_Win == null)
         {
-            Start_Win = GameObject.Find("AdPosition").gameObject;
+            Start_Win = GameObject.Find("AdPosition");
         }
         if (Start_Win.activeSelf && IsOpen)
         {

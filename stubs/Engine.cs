@@ -39,7 +39,6 @@ namespace UnityEngine
             s_All.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_Active; } }
 
         public void SetActive(bool value)

@@ -183,7 +183,7 @@ namespace GeneralTool
                             Debug.Log("======== 播放视频 ：showVideoAd");
                             if (State == TestState.Formal)
                             {
-                                s_jo.CallStatic("showVideoAd", PlayerPrefs.GetString("sIn_Target").ToString());
+                                s_jo.CallStatic("showVideoAd", PlayerPrefs.GetString("sIn_Target"));
                             }
                             break;
                         case 4:
