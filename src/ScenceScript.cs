@@ -210,8 +210,8 @@ public class ScenceScript : MonoBehaviour
         if (PlayerPrefs.GetInt("TotalBlack") < Timer.m_GetInt("DarkMaxCount") && Timer.m_GetInt("IsRestart") == 0)
         {
             Timer.m_SetInt("IsRestart", 1);
-            bool fal = Timer.m_GetInt("PublicGift") < 1 ? true : false;
-            PublicGift.SetActive(fal);
+            bool showPublicGift = Timer.m_GetInt("PublicGift") < 1;
+            PublicGift.SetActive(showPublicGift);
 
             HeavenCoin.SetActive(true);
             GamePublic.SetActive(true);

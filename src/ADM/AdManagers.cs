@@ -180,11 +180,11 @@ namespace ADM
                 if (isGet && DkSwitch == 1 && PlayerPrefs.GetInt("TotalBlack") < 10 && PlayerPrefs.GetInt("IsRestart") == 0)
                 {
                     PlayerPrefs.SetInt("IsRestart", 1);
-                    bool fal = PlayerPrefs.GetInt("PublicGift") < 1 ? true : false;
+                    bool showPublicGift = PlayerPrefs.GetInt("PublicGift") < 1;
                     for (int i = 1; i <= 4; i++)
                     {
                         if (i == 2)
-                            GameWin[i].SetActive(fal);
+                            GameWin[i].SetActive(showPublicGift);
                         else
                             GameWin[i].SetActive(true);
                     }
