@@ -76,13 +76,13 @@ namespace ADM
          *         AD_start / AD+None_ingame / AD_pause / AD_endgame     展示广告
          *         DarkPay              黑包弹窗
          */
-        private static Dictionary<string, int> cl = null;
+        private static Dictionary<string, int> callIndex = null;
         public void CallJava(string which)
         {
             if (which != null)
             {
-                if (cl == null)
-                    cl = new Dictionary<string, int>(7) {
+                if (callIndex == null)
+                    callIndex = new Dictionary<string, int>(7) {
                         { "statement", 0 },
                         { "callswitch", 1 },
                         { "AD_start", 2 },
@@ -92,7 +92,7 @@ namespace ADM
                         { "DarkPay", 3 }
                     };
                 int num;
-                if (cl.TryGetValue(which, out num))
+                if (callIndex.TryGetValue(which, out num))
                 {
                     switch (num)
                     {
