@@ -53,13 +53,13 @@ public class ScenceScript : MonoBehaviour
     {
         StartCoroutine(Call_AdStart());
         StartCoroutine(Call_DkInterval(Interval));
-        m_DateInIt();
+        m_DataInit();
         tMoney = FindObjectOfType<T_Money>();
     }
     /// <summary>
     /// 根据传回值来判断现在的活动状态：黑包/间隔/都没有
     /// </summary>
-    void m_DateInIt()
+    void m_DataInit()
     {
         if (GeneralTool.GeneralManager.instance.m_State == GeneralTool.GeneralManager.MyState.AdBag)
         {
@@ -197,7 +197,7 @@ public class ScenceScript : MonoBehaviour
                 Debug.Log("==== 天降金币奖励窗口弹出");
             }
             GeneralTool.GeneralManager.instance.UpDate_State();
-            m_DateInIt();
+            m_DataInit();
 
             Debug.Log("==== 黑包达到最大点击次数" + Timer.m_GetInt("DarkMaxCount"));
         }
